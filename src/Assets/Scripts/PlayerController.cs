@@ -76,8 +76,7 @@ public class PlayerController : MonoBehaviour {
             {
                 this.haltSaturation = false;
                 intel.transform.gameObject.GetComponent<TileObjectScript>().SetIsSaturationPaused(true);
-                this.PassTime(3);
-                intel.transform.gameObject.GetComponent<TileObjectScript>().SetIsSaturationPaused(false);
+                this.PassTime(3, intel.transform.gameObject.GetComponent<TileObjectScript>());
             }
         }
         else if(this.increaseAwareness && Input.GetMouseButtonDown(0))
@@ -105,9 +104,9 @@ public class PlayerController : MonoBehaviour {
         }
 	}
 
-    public void PassTime(int x)
+    public void PassTime(int x, TileObjectScript haltedTile = null)
     {
-        this.StartCoroutine(this.TimePassing(x));
+        this.StartCoroutine(this.TimePassing(x, haltedTile));
     }
 
     public void InfectTileTrigger()
@@ -152,7 +151,7 @@ public class PlayerController : MonoBehaviour {
         this.aidResearch = true;
     }
 
-    IEnumerator TimePassing(int x)
+    IEnumerator TimePassing(int x, TileObjectScript haltedTile)
     {
         yield return null;
         for (int i = 0; i < x; i++)
@@ -168,6 +167,10 @@ public class PlayerController : MonoBehaviour {
             this.gameController.CreateVaccine();
             this.gameController.PassTurn();
             yield return null;
+        }
+        if (haltedTile != null)
+        {
+            haltedTile.SetIsSaturationPaused(false);
         }
         this.gameController.CheckVictoryDefeatConditions();
         yield break;

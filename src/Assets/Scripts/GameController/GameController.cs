@@ -572,6 +572,8 @@ public class GameController : MonoBehaviour
             {
                 settlement.SetStartMessageSent(false);
                 settlement.SetHalfMessageSent(false);
+                settlement.SetVaccineDevelopeHalf(false);
+                settlement.SetVaccineDevelopeComplete(false);
                 VaccineDevelopmentComplete(element.transform.parent.gameObject.GetComponent<TileObjectScript>());
             }
         }
