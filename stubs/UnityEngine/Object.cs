@@ -16,14 +16,17 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original)
         {
             GameObject clone = Clone(original, null);
-            foreach (GameObject part in clone.Hierarchy().ToList())
-            {
-                foreach (Component component in part.components.ToList())
-                {
-                    component.SendMessage("Awake");
-                }
-            }
+            Awake(clone.Hierarchy());
             return clone;
+        }
+
+        // Unity's Awake, once the objects' components are all in place.
+        internal static void Awake(IEnumerable<GameObject> objects)
+        {
+            foreach (Component component in objects.ToList().SelectMany(o => o.components.ToList()))
+            {
+                component.SendMessage("Awake");
+            }
         }
 
         static GameObject Clone(GameObject original, Transform parent)

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: vectors, the camera, the mouse and ray casts, with only the members that
 // the game's scripts and the host (examples/Play) call. It is not Unity.
 using System.Linq;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -48,8 +47,7 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        public static Camera main => SceneManager.objects.Where(o => o.activeInHierarchy)
-            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => (Camera)Object.FindObjectsOfType(typeof(Camera)).FirstOrDefault();
 
         // The camera looks straight down: screen point (x, y) lies over world (x, z).
         public Ray ScreenPointToRay(Vector3 position)

@@ -24,10 +24,7 @@ namespace UnityEngine.SceneManagement
             objects.Clear();
             coroutines.Clear();
             scenesInBuild[sceneBuildIndex]();
-            foreach (Component component in objects.ToList().SelectMany(o => o.components.ToList()))
-            {
-                component.SendMessage("Awake");
-            }
+            Object.Awake(objects);
         }
 
         // One frame: Start for new behaviours, Update on active ones, then the coroutines that ran before it.
