@@ -9,10 +9,10 @@ using UnityEngine.UI;
 // Drives the game as examples/Play does: its scene list, its commands, its frames.
 static class Game
 {
-    public static void Load(int scene)
+    public static void Load(int scene, int seed = 7)
     {
         Scenes.Register();
-        Random.InitState(7);
+        Random.InitState(seed);
         SceneManager.LoadScene(scene);
         Play.RunFrames();
     }

@@ -54,6 +54,9 @@ public class JobTests
         SettlementObject[] settlements = Play.All<SettlementObject>();
         Assert.Equal(controller.numberOfSettlements, settlements.Length);
         Assert.All(settlements, s => Assert.Equal(s.GetValues().citySize.ToString(), s.GetComponent<SpriteRenderer>().sprite.name));
+        // This draw offers tiles with no food (hot and dry) to the settlements.
+        Game.Load(1, 10);
+        Assert.All(Play.All<SettlementObject>(), s => Assert.True(s.GetValues().population >= 0));
     }
 
     [Fact]

@@ -382,7 +382,7 @@ public class MapGenerator : MonoBehaviour {
             yPos = (int)Mathf.Round(UnityEngine.Random.value * (this.map.map[0].Count - 1));
             tile = this.map.map[xPos][yPos];
             so = tile.GetComponentInChildren<SettlementObject>();
-            if(so == null && tile.GetTileData().foodSources != 0f)
+            if(so == null && tile.GetTileData().foodSources > 0f)
             {
                 cO = Instantiate(this.settlementPrefab);
                 cO.transform.position = new Vector3(tile.transform.position.x, cO.transform.position.y, tile.transform.position.z);
