@@ -129,7 +129,7 @@ public class TileObjectScript : MonoBehaviour
         tileColor.material.color = new Color(R/255, G/255, B/255);
     }
 
-    public void AdjustAtitude()
+    public void AdjustAltitude()
     {
 
         if(tileData.altitude < 31)
@@ -204,22 +204,22 @@ public class TileObjectScript : MonoBehaviour
         return occupyingViruses;
     }
 
-    public float GetAverageSaturation()
+    public float GetAverageGap()
     {
-        float averageSat = 0;
+        float totalGap = 0;
 
         foreach(VirusObjectScript next in occupyingViruses)
         {
             VirusValue data = next.GetComponent<VirusValue>();
 
-            averageSat += Mathf.Abs(data.temperature - tileData.temperature);
-            averageSat += Mathf.Abs(data.humidity - tileData.humidity);
-            averageSat += Mathf.Abs(data.altitude - tileData.altitude);
+            totalGap += Mathf.Abs(data.temperature - tileData.temperature);
+            totalGap += Mathf.Abs(data.humidity - tileData.humidity);
+            totalGap += Mathf.Abs(data.altitude - tileData.altitude);
 
         }
         if(occupyingViruses.Count > 0)
         {
-            return averageSat / (occupyingViruses.Count);
+            return totalGap / (occupyingViruses.Count);
         }
         else
         {

@@ -49,7 +49,7 @@ public class VirusObjectScript : MonoBehaviour
 
     }
 
-    public void TriggerKillSef()
+    public void TriggerKillSelf()
     {
         if (killSelf == false)
         {

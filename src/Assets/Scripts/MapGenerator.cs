@@ -183,7 +183,7 @@ public class MapGenerator : MonoBehaviour {
     private void SpreadValue (TileObjectScript tile, int para)
     {
         tile.AdjustColor();
-        tile.AdjustAtitude();
+        tile.AdjustAltitude();
         int x = tile.GetTileData().GetX();
         int y = tile.GetTileData().GetY();
         TileObjectScript target;

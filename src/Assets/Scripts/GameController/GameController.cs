@@ -184,7 +184,7 @@ public class GameController : MonoBehaviour
                 //If the title is getting infected
                 if (tile.GetNumberOfViruses() > 0 && !tile.GetIsSaturationPaused())
                 {
-                    rate = Mathf.Clamp((30 - tile.GetAverageSaturation()) * 0.33f, 0.1f, 33);
+                    rate = Mathf.Clamp((30 - tile.GetAverageGap()) * 0.33f, 0.1f, 33);
                 }
 
                 //Saturate it at the rates decided (10% per turn per virus) 
@@ -472,7 +472,7 @@ public class GameController : MonoBehaviour
         {
             Debug.Log("Dequeued");
             GameObject virus = (GameObject)deadViruses.Dequeue();
-            virus.GetComponent<VirusObjectScript>().TriggerKillSef();
+            virus.GetComponent<VirusObjectScript>().TriggerKillSelf();
         }
     }
 
