@@ -102,19 +102,19 @@ public class GameController : MonoBehaviour
         for (int i = 0; i < numberOfViruses; i++)
         {
             //Create the instance
-            GameObject virus1 = Instantiate(virus);
+            GameObject newVirus = Instantiate(virus);
 
             //Set position
-            virus1.transform.position = tile.transform.position;
+            newVirus.transform.position = tile.transform.position;
 
             //CHANGE THE PARENT
-            virus1.transform.parent = tile.transform;
+            newVirus.transform.parent = tile.transform;
 
             //Set data
-            SetVirusParameter(tile, virus1.GetComponent<VirusObjectScript>());
+            SetVirusParameter(tile, newVirus.GetComponent<VirusObjectScript>());
 
             //Add the virus to the tile list
-            tile.AddVirus(virus1.GetComponent<VirusObjectScript>());
+            tile.AddVirus(newVirus.GetComponent<VirusObjectScript>());
         }
         tile.GetTileData().saturation = 40;
     }
@@ -145,19 +145,19 @@ public class GameController : MonoBehaviour
         for (int i = 0; i < viruscount; i++)
         {
             //Create the instance
-            GameObject virus1 = Instantiate(virus);
+            GameObject newVirus = Instantiate(virus);
 
             //Set position
-            virus1.transform.position = tile.transform.position;
+            newVirus.transform.position = tile.transform.position;
 
             //CHANGE THE PARENT
-            virus1.transform.parent = tile.transform;
+            newVirus.transform.parent = tile.transform;
 
             //Set data
-            SetVirusParameter(tile, virus1.GetComponent<VirusObjectScript>());
+            SetVirusParameter(tile, newVirus.GetComponent<VirusObjectScript>());
 
             //Add the virus to the tile list
-            tile.AddVirus(virus1.GetComponent<VirusObjectScript>());
+            tile.AddVirus(newVirus.GetComponent<VirusObjectScript>());
         }
         tile.GetTileData().saturation = saturation;
     }
@@ -178,20 +178,20 @@ public class GameController : MonoBehaviour
         {
             foreach (TileObjectScript tile in row)
             {
-                EnviromentValue enviroment1 = tile.GetTileData();
+                EnviromentValue tileData = tile.GetTileData();
                 float rate = 0;
 
-                //If the title is getting infected
+                //If the tile is getting infected
                 if (tile.GetNumberOfViruses() > 0 && !tile.GetIsSaturationPaused())
                 {
                     rate = Mathf.Clamp((30 - tile.GetAverageGap()) * 0.33f, 0.1f, 33);
                 }
 
                 //Saturate it at the rates decided (10% per turn per virus) 
-                enviroment1.saturation = Mathf.Clamp(enviroment1.saturation + rate, 0, tile.GetNumberOfViruses() * 10);
+                tileData.saturation = Mathf.Clamp(tileData.saturation + rate, 0, tile.GetNumberOfViruses() * 10);
 
                 //Ignore saturation formula at 60%
-                if (!tile.GetIsSixtyPercentSaturated() && enviroment1.saturation > 60)
+                if (!tile.GetIsSixtyPercentSaturated() && tileData.saturation > 60)
                 {
                     SaturatedTile(tile);
 
@@ -328,28 +328,28 @@ public class GameController : MonoBehaviour
         //Split bits into halves to be stacked. 111111 -> 111000 & 000111
         //Shifted size increased based on smaller size because longer bits cannot fit in it
         //Temperature
-        float virus12Temp = ((int)(Mathf.Round((virus2.GetData().temperature) * 2.25f))) & 0xE0;
-        float virus13Temp = ((int)(Mathf.Round((virus3.GetData().temperature) * 2.25f))) & 0x1C;
+        float upperBits = ((int)(Mathf.Round((virus2.GetData().temperature) * 2.25f))) & 0xE0;
+        float lowerBits = ((int)(Mathf.Round((virus3.GetData().temperature) * 2.25f))) & 0x1C;
 
-        float virusScienceRan4 = Mathf.Round(Random.value * 3);
+        float randomLowBits = Mathf.Round(Random.value * 3);
 
-        v.GetData().temperature = Mathf.Round(((virus12Temp + virus13Temp + virusScienceRan4))/ 2.25f);
+        v.GetData().temperature = Mathf.Round(((upperBits + lowerBits + randomLowBits))/ 2.25f);
 
         //Humidity
-        virus13Temp = ((int)Mathf.Round((virus2.GetData().humidity) * 2.25f)) & 0xE0;
-        virus12Temp = ((int)Mathf.Round((virus3.GetData().humidity) * 2.25f)) & 0x1C;
+        upperBits = ((int)Mathf.Round((virus2.GetData().humidity) * 2.25f)) & 0xE0;
+        lowerBits = ((int)Mathf.Round((virus3.GetData().humidity) * 2.25f)) & 0x1C;
 
-        virusScienceRan4 = Mathf.Round(Random.value * 3);
+        randomLowBits = Mathf.Round(Random.value * 3);
 
-        v.GetData().humidity = Mathf.Round(((virus12Temp + virus13Temp + virusScienceRan4)/2.25f));
+        v.GetData().humidity = Mathf.Round(((upperBits + lowerBits + randomLowBits)/2.25f));
 
-        //Altitide
-        virus12Temp = ((int)Mathf.Round((virus2.GetData().altitude) * 2.25f)) & 0xE0;
-        virus13Temp = ((int)Mathf.Round((virus3.GetData().altitude) * 2.25f)) & 0x1C;
+        //Altitude
+        upperBits = ((int)Mathf.Round((virus2.GetData().altitude) * 2.25f)) & 0xE0;
+        lowerBits = ((int)Mathf.Round((virus3.GetData().altitude) * 2.25f)) & 0x1C;
 
-        virusScienceRan4 = Mathf.Round(Random.value * 3);
+        randomLowBits = Mathf.Round(Random.value * 3);
 
-        v.GetData().altitude = Mathf.Round(((virus12Temp + virus13Temp + virusScienceRan4) / 2.25f));
+        v.GetData().altitude = Mathf.Round(((upperBits + lowerBits + randomLowBits) / 2.25f));
 
 
         MutateValues(tile.GetComponent<EnviromentValue>(), v.GetComponent<VirusValue>());
@@ -360,7 +360,7 @@ public class GameController : MonoBehaviour
     public void MutateValues(EnviromentValue tileData, VirusValue virusData)
     {
 
-        //High Science Move to high is high, low is low)
+        //Move each value towards the tile's (high to high, low to low)
         if(Mathf.Abs(tileData.temperature - virusData.temperature) > 5)
         {
             virusData.temperature += Mathf.Round((tileData.temperature - virusData.temperature) * (Random.value * 0.5f));
@@ -389,14 +389,13 @@ public class GameController : MonoBehaviour
         foreach (GameObject virus in virusObjects)
         {
 
-            //Just ignore the dude decreasing health if he is not done settling.
-            VirusObjectScript VVS = virus.GetComponent<VirusObjectScript>();
+            VirusObjectScript virusScript = virus.GetComponent<VirusObjectScript>();
 
             //Ignore the dude decreasing health if he is not done settling.
             //Or is about to die
-            if (!VVS.GetKillSelf() && VVS.GetGap() > 30)
+            if (!virusScript.GetKillSelf() && virusScript.GetGap() > 30)
             {
-                VVS.DecreaseHealth(1);
+                virusScript.DecreaseHealth(1);
             }
 
         }
@@ -479,9 +478,9 @@ public class GameController : MonoBehaviour
     //Checks the victory conditions
     public void CheckVictoryDefeatConditions()
     {
-        bool hasNoVirus = true;
+        bool allTilesInfected = true;
         float totalTile = map.map.Count * map.map[0].Count;
-        float totalUninfectedTiles = totalTile;
+        float totalInfectedTiles = totalTile;
 
         float totalSaturation = 0;
 
@@ -491,8 +490,8 @@ public class GameController : MonoBehaviour
             {
                 if (tile.gameObject.GetComponentInChildren<VirusObjectScript>() == null)
                 {
-                    hasNoVirus = false;
-                    totalUninfectedTiles -= 1;
+                    allTilesInfected = false;
+                    totalInfectedTiles -= 1;
                 }
                 else
                 {
@@ -509,7 +508,7 @@ public class GameController : MonoBehaviour
             case GameMode.MadScientist:
                 //Victory Condition:
                 //If all tiles are infected and their average saturation is above 60%
-                if (hasNoVirus && avgSaturation > 60)
+                if (allTilesInfected && avgSaturation > 60)
                 {
                     Victory();
                     Debug.Log("Victory!!");
@@ -517,7 +516,7 @@ public class GameController : MonoBehaviour
 
                 //Defeat Condition:
                 //If turns run out or no tiles are infected
-                else if (turn >= 500 || totalUninfectedTiles <= 0)
+                else if (turn >= 500 || totalInfectedTiles <= 0)
                 {
                     Defeat();
                     Debug.Log("Defeat!");
@@ -526,7 +525,7 @@ public class GameController : MonoBehaviour
             case GameMode.Researcher:
                 //Victory Condition:
                 //If 3 or fewer tiles are infected
-                if (totalUninfectedTiles <= 3)
+                if (totalInfectedTiles <= 3)
                 {
                     Victory();
                     Debug.Log("Victory!!");
@@ -534,7 +533,7 @@ public class GameController : MonoBehaviour
 
                 //Defeat Condition:
                 //If turns runs out -- Or 60% and up tiles are infected
-                else if (turn >= 500 || totalUninfectedTiles / totalTile >= 0.6f)
+                else if (turn >= 500 || totalInfectedTiles / totalTile >= 0.6f)
                 {
                     Defeat();
                     Debug.Log("Defeat!");
@@ -628,7 +627,7 @@ public class GameController : MonoBehaviour
                 GameObject vaccine = Instantiate(vaccineObject);
 
                 //Get the vaccine object's data
-                VaccineValue vv = vaccine.GetComponent<VaccineValue>();
+                VaccineValue vaccineData = vaccine.GetComponent<VaccineValue>();
 
                 //Variables used 
                 float temperature = 0;
@@ -645,10 +644,10 @@ public class GameController : MonoBehaviour
                 }
 
                 //Setting the vaccine data by getting average of all viruses in a tile
-                vv.temperature = temperature / element.transform.parent.gameObject.GetComponent<TileObjectScript>().GetNumberOfViruses();
-                vv.humidity = humidity / element.transform.parent.gameObject.GetComponent<TileObjectScript>().GetNumberOfViruses();
-                vv.altitude = altitude / element.transform.parent.gameObject.GetComponent<TileObjectScript>().GetNumberOfViruses();
-                vv.health = 5;
+                vaccineData.temperature = temperature / element.transform.parent.gameObject.GetComponent<TileObjectScript>().GetNumberOfViruses();
+                vaccineData.humidity = humidity / element.transform.parent.gameObject.GetComponent<TileObjectScript>().GetNumberOfViruses();
+                vaccineData.altitude = altitude / element.transform.parent.gameObject.GetComponent<TileObjectScript>().GetNumberOfViruses();
+                vaccineData.health = 5;
             }
 
         }
