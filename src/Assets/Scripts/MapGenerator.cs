@@ -22,7 +22,7 @@ public class MapGenerator : MonoBehaviour {
         this.map = new MapValuesStorage();
         this.map.map = new List<List<TileObjectScript>>();
         GameObject oneTile;
-        Vector3 placeholder = new Vector3(0, 0, 0);
+        Vector3 offset = new Vector3(0, 0, 0);
         List<TileObjectScript> row;
         bool offsetRowBool = true;
         for(int j = 0; j < y; j++)
@@ -31,8 +31,8 @@ public class MapGenerator : MonoBehaviour {
             for(int i = 0; i < x; i++)
             {
                 oneTile = Instantiate(tilePrefab);
-                oneTile.transform.position = oneTile.transform.position + placeholder;
-                placeholder.x += 1.1f;
+                oneTile.transform.position = oneTile.transform.position + offset;
+                offset.x += 1.1f;
                 row.Add(oneTile.GetComponent<TileObjectScript>());
                 oneTile.GetComponent<EnviromentValue>().SetX(j);
                 oneTile.GetComponent<EnviromentValue>().SetY(i);
@@ -41,11 +41,11 @@ public class MapGenerator : MonoBehaviour {
                 oneTile.GetComponent<EnviromentValue>().humidity = 50;
                 oneTile.GetComponent<EnviromentValue>().altitude = 10;
             }
-            placeholder.z -= 1.35f;
-            placeholder.x = 0;
+            offset.z -= 1.35f;
+            offset.x = 0;
             if (offsetRowBool)
             {
-                placeholder.x += 0.55f;
+                offset.x += 0.55f;
             }
             offsetRowBool = !offsetRowBool;
             this.map.map.Add(row);
@@ -130,41 +130,34 @@ public class MapGenerator : MonoBehaviour {
         }
     }
 
-    public void AddNodes (int x)
+    public void AddNodes (int numberOfNodes)
     {
         TileObjectScript tile;
         int xPos = 0;
         int yPos = 0;
-        int random = 0;
-        int randomValue = 0;
-        for (int i = 0; i < x; i++)
+        int nodeType = 0;
+        for (int i = 0; i < numberOfNodes; i++)
         {
             xPos = (int)Mathf.Round(UnityEngine.Random.value * (this.map.map[0].Count - 1));
             yPos = (int)Mathf.Round(UnityEngine.Random.value * (this.map.map.Count - 1));
-            List<TileObjectScript> currentX = this.map.map[yPos];
-            tile = currentX[xPos];
-            random = (int)Mathf.Round(UnityEngine.Random.value * 4);
-            switch (random)
+            tile = this.map.map[yPos][xPos];
+            nodeType = (int)Mathf.Round(UnityEngine.Random.value * 4);
+            switch (nodeType)
             {
                 case 0:
-                    randomValue = (int)Mathf.Round(UnityEngine.Random.value * 20);
-                    tile.GetTileData().temperature = randomValue;
+                    tile.GetTileData().temperature = Mathf.Round(UnityEngine.Random.value * 20);
                     break;
                 case 1:
-                    randomValue = (int)Mathf.Round(UnityEngine.Random.value * 20 + 80);
-                    tile.GetTileData().temperature = randomValue;
+                    tile.GetTileData().temperature = Mathf.Round(UnityEngine.Random.value * 20 + 80);
                     break;
                 case 2:
-                    randomValue = (int)Mathf.Round(UnityEngine.Random.value * 20);
-                    tile.GetTileData().humidity = randomValue;
+                    tile.GetTileData().humidity = Mathf.Round(UnityEngine.Random.value * 20);
                     break;
                 case 3:
-                    randomValue = (int)Mathf.Round(UnityEngine.Random.value * 20 + 80);
-                    tile.GetTileData().humidity = randomValue;
+                    tile.GetTileData().humidity = Mathf.Round(UnityEngine.Random.value * 20 + 80);
                     break;
                 case 4:
-                    randomValue = (int)Mathf.Round(UnityEngine.Random.value * 20 + 60);
-                    tile.GetTileData().altitude = randomValue;
+                    tile.GetTileData().altitude = Mathf.Round(UnityEngine.Random.value * 20 + 60);
                     break;
             }
             tile.SetIsSpread(true);
@@ -174,13 +167,13 @@ public class MapGenerator : MonoBehaviour {
             while (this.spreadTiles.Count > 0)
             {
                 tile = (TileObjectScript)this.spreadTiles.Dequeue();
-                this.SpreadValue(tile, random);
+                this.SpreadValue(tile, nodeType);
             }
             this.map.ClearIsSpread();
         }
     }
 
-    private void SpreadValue (TileObjectScript tile, int para)
+    private void SpreadValue (TileObjectScript tile, int nodeType)
     {
         tile.AdjustColor();
         tile.AdjustAltitude();
@@ -193,7 +186,7 @@ public class MapGenerator : MonoBehaviour {
             target = this.map.map[(x)][(y - 1)];
             if (!target.GetIsModified())
             {
-                this.ModifyValues(target, para, tile);
+                this.ModifyValues(target, nodeType, tile);
                 if (!target.GetIsSpread())
                 {
                     this.spreadTiles.Enqueue(target);
@@ -207,7 +200,7 @@ public class MapGenerator : MonoBehaviour {
             target = this.map.map[(x)][(y + 1)];
             if (!target.GetIsModified())
             {
-                this.ModifyValues(target, para, tile);
+                this.ModifyValues(target, nodeType, tile);
                 if (!target.GetIsSpread())
                 {
                     this.spreadTiles.Enqueue(target);
@@ -223,7 +216,7 @@ public class MapGenerator : MonoBehaviour {
                 target = this.map.map[(x - 1)][(y)];
                 if (!target.GetIsModified())
                 {
-                    this.ModifyValues(target, para, tile);
+                    this.ModifyValues(target, nodeType, tile);
                     if (!target.GetIsSpread())
                     {
                         this.spreadTiles.Enqueue(target);
@@ -236,7 +229,7 @@ public class MapGenerator : MonoBehaviour {
                 target = this.map.map[(x - 1)][(y + 1)];
                 if (!target.GetIsModified())
                 {
-                    this.ModifyValues(target, para, tile);
+                    this.ModifyValues(target, nodeType, tile);
                     if (!target.GetIsSpread())
                     {
                         this.spreadTiles.Enqueue(target);
@@ -249,7 +242,7 @@ public class MapGenerator : MonoBehaviour {
                 target = this.map.map[(x + 1)][(y)];
                 if (!target.GetIsModified())
                 {
-                    this.ModifyValues(target, para, tile);
+                    this.ModifyValues(target, nodeType, tile);
                     if (!target.GetIsSpread())
                     {
                         this.spreadTiles.Enqueue(target);
@@ -262,7 +255,7 @@ public class MapGenerator : MonoBehaviour {
                 target = this.map.map[(x + 1)][(y + 1)];
                 if (!target.GetIsModified())
                 {
-                    this.ModifyValues(target, para, tile);
+                    this.ModifyValues(target, nodeType, tile);
                     if (!target.GetIsSpread())
                     {
                         this.spreadTiles.Enqueue(target);
@@ -278,7 +271,7 @@ public class MapGenerator : MonoBehaviour {
                 target = this.map.map[(x - 1)][(y)];
                 if (!target.GetIsModified())
                 {
-                    this.ModifyValues(target, para, tile);
+                    this.ModifyValues(target, nodeType, tile);
                     if (!target.GetIsSpread())
                     {
                         this.spreadTiles.Enqueue(target);
@@ -291,7 +284,7 @@ public class MapGenerator : MonoBehaviour {
                 target = this.map.map[(x - 1)][(y - 1)];
                 if (!target.GetIsModified())
                 {
-                    this.ModifyValues(target, para, tile);
+                    this.ModifyValues(target, nodeType, tile);
                     if (!target.GetIsSpread())
                     {
                         this.spreadTiles.Enqueue(target);
@@ -304,7 +297,7 @@ public class MapGenerator : MonoBehaviour {
                 target = this.map.map[(x + 1)][(y)];
                 if (!target.GetIsModified())
                 {
-                    this.ModifyValues(target, para, tile);
+                    this.ModifyValues(target, nodeType, tile);
                     if (!target.GetIsSpread())
                     {
                         this.spreadTiles.Enqueue(target);
@@ -317,7 +310,7 @@ public class MapGenerator : MonoBehaviour {
                 target = this.map.map[(x + 1)][(y - 1)];
                 if (!target.GetIsModified())
                 {
-                    this.ModifyValues(target, para, tile);
+                    this.ModifyValues(target, nodeType, tile);
                     if (!target.GetIsSpread())
                     {
                         this.spreadTiles.Enqueue(target);
@@ -328,11 +321,11 @@ public class MapGenerator : MonoBehaviour {
         }
     }
 
-    private void ModifyValues (TileObjectScript tile, int p, TileObjectScript source)
+    private void ModifyValues (TileObjectScript tile, int nodeType, TileObjectScript source)
     {
         tile.SetIsModified(true);
         float temp;
-        if(p == 0 || p == 1)
+        if(nodeType == 0 || nodeType == 1)
         {
             temp = source.GetTileData().temperature;
             if (temp > 50f)
@@ -344,7 +337,7 @@ public class MapGenerator : MonoBehaviour {
                 tile.GetTileData().temperature = temp + 10 + Mathf.Round(UnityEngine.Random.value * 4 - 2);
             }
         }
-        if (p == 2 || p == 3)
+        if (nodeType == 2 || nodeType == 3)
         {
             temp = source.GetTileData().humidity;
             if (temp > 50f)
@@ -356,7 +349,7 @@ public class MapGenerator : MonoBehaviour {
                 tile.GetTileData().humidity = temp + 10 + Mathf.Round(UnityEngine.Random.value * 4 - 2);
             }
         }
-        if (p == 4)
+        if (nodeType == 4)
         {
             temp = source.GetTileData().altitude;
             if (temp > 10f)
@@ -368,30 +361,28 @@ public class MapGenerator : MonoBehaviour {
         tile.GetTileData().foodSources = tile.GetTileData().humidity - (Mathf.Abs(tile.GetTileData().temperature - 50) * Mathf.Clamp((20 / (tile.GetTileData().altitude + 1)), 0.2f, 1f));
     }
 
-    public void AddSettlements(int x)
+    public void AddSettlements(int numberOfSettlements)
     {
         int xPos;
         int yPos;
         TileObjectScript tile;
-        SettlementObject so;
-        CityValue cv;
-        GameObject cO;
-        for (int i = 0; i < x; i++)
+        SettlementObject settlement;
+        GameObject settlementObject;
+        for (int i = 0; i < numberOfSettlements; i++)
         {
             xPos = (int)Mathf.Round(UnityEngine.Random.value * (this.map.map.Count - 1));
             yPos = (int)Mathf.Round(UnityEngine.Random.value * (this.map.map[0].Count - 1));
             tile = this.map.map[xPos][yPos];
-            so = tile.GetComponentInChildren<SettlementObject>();
-            if(so == null && tile.GetTileData().foodSources > 0f)
+            settlement = tile.GetComponentInChildren<SettlementObject>();
+            if(settlement == null && tile.GetTileData().foodSources > 0f)
             {
-                cO = Instantiate(this.settlementPrefab);
-                cO.transform.position = new Vector3(tile.transform.position.x, cO.transform.position.y, tile.transform.position.z);
-                cO.transform.parent = tile.transform;
-                so = cO.GetComponent<SettlementObject>();
-                cv = so.GetValues();
-                cv.population = Mathf.Round(tile.GetTileData().foodSources * Mathf.Round(UnityEngine.Random.value * 100 + 50));
-                so.AdjustSettlementSize();
-                so.AdjustFocus();
+                settlementObject = Instantiate(this.settlementPrefab);
+                settlementObject.transform.position = new Vector3(tile.transform.position.x, settlementObject.transform.position.y, tile.transform.position.z);
+                settlementObject.transform.parent = tile.transform;
+                settlement = settlementObject.GetComponent<SettlementObject>();
+                settlement.GetValues().population = Mathf.Round(tile.GetTileData().foodSources * Mathf.Round(UnityEngine.Random.value * 100 + 50));
+                settlement.AdjustSettlementSize();
+                settlement.AdjustFocus();
             }
             else
             {
