@@ -7,9 +7,7 @@ public class MapValuesStorage
 
     public TileObjectScript GetTileData(int x, int y)
     {
-        List<TileObjectScript> next = map[x];
-
-        return next[y];
+        return map[x][y];
 
     }
 

@@ -86,8 +86,6 @@ public class SettlementObject : MonoBehaviour
 
     public void ChangeAwareness()
     {
-        float awarenessDebuff = 1;
-
         float maxAwareness = Mathf.Clamp(tileData.saturation * 2, 0, 100);
 
         settlementData.awareness += tileData.saturation * 0.1f;

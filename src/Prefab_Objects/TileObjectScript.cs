@@ -153,14 +153,14 @@ public class TileObjectScript : MonoBehaviour
     }
 
     //List Management
-    public void AddNeighbor(TileObjectScript v)
+    public void AddNeighbor(TileObjectScript neighbor)
     {
-        NeighboringTiles.Add(v);
+        NeighboringTiles.Add(neighbor);
     }
 
-    public void RemoveNeighbor(TileObjectScript v)
+    public void RemoveNeighbor(TileObjectScript neighbor)
     {
-        NeighboringTiles.Remove(v);
+        NeighboringTiles.Remove(neighbor);
     }
 
     public TileObjectScript GetNeighbor(int i)

@@ -13,16 +13,10 @@ public class VaccineObjectScript : MonoBehaviour
     public float GetGap(VirusValue v)
     {
         float totalGap = 0;
-        float subGap = 0;
 
-        subGap = Mathf.Abs(data.temperature - v.temperature);
-        totalGap += subGap;
-
-        subGap = Mathf.Abs(data.humidity - v.humidity);
-        totalGap += subGap;
-
-        subGap = Mathf.Abs(data.altitude - v.altitude);
-        totalGap += subGap;
+        totalGap += Mathf.Abs(data.temperature - v.temperature);
+        totalGap += Mathf.Abs(data.humidity - v.humidity);
+        totalGap += Mathf.Abs(data.altitude - v.altitude);
 
         return totalGap;
     }
@@ -31,23 +25,17 @@ public class VaccineObjectScript : MonoBehaviour
     {
         VirusValue value = v.GetData();
         float totalGap = 0;
-        float subGap = 0;
 
-        subGap = Mathf.Abs(data.temperature - value.temperature);
-        totalGap += subGap;
-
-        subGap = Mathf.Abs(data.humidity - value.humidity);
-        totalGap += subGap;
-
-        subGap = Mathf.Abs(data.altitude - value.altitude);
-        totalGap += subGap;
+        totalGap += Mathf.Abs(data.temperature - value.temperature);
+        totalGap += Mathf.Abs(data.humidity - value.humidity);
+        totalGap += Mathf.Abs(data.altitude - value.altitude);
 
         return totalGap;
     }
 
-    public void DecreaseHealth(int x)
+    public void DecreaseHealth(int amount)
     {
-        data.health -= x;
+        data.health -= amount;
 
         if(data.health < 1)
         {

@@ -24,9 +24,9 @@ public class VirusObjectScript : MonoBehaviour
         return data;
     }
 
-    public void DecreaseHealth(int x)
+    public void DecreaseHealth(int amount)
     {
-        data.health -= x;
+        data.health -= amount;
     }
 
     public float GetGap()
@@ -34,16 +34,10 @@ public class VirusObjectScript : MonoBehaviour
         TileObjectScript tile = transform.parent.gameObject.GetComponent<TileObjectScript>();
 
         float totalGap = 0;
-        float subGap = 0;
 
-        subGap = Mathf.Abs(data.temperature - tile.GetTileData().temperature);
-        totalGap += subGap;
-
-        subGap = Mathf.Abs(data.humidity - tile.GetTileData().humidity);
-        totalGap += subGap;
-
-        subGap = Mathf.Abs(data.altitude - tile.GetTileData().altitude);
-        totalGap += subGap;
+        totalGap += Mathf.Abs(data.temperature - tile.GetTileData().temperature);
+        totalGap += Mathf.Abs(data.humidity - tile.GetTileData().humidity);
+        totalGap += Mathf.Abs(data.altitude - tile.GetTileData().altitude);
 
         return totalGap;
 

@@ -104,9 +104,9 @@ public class PlayerController : MonoBehaviour {
         }
 	}
 
-    public void PassTime(int x, TileObjectScript haltedTile = null)
+    public void PassTime(int turns, TileObjectScript haltedTile = null)
     {
-        this.StartCoroutine(this.TimePassing(x, haltedTile));
+        this.StartCoroutine(this.TimePassing(turns, haltedTile));
     }
 
     public void InfectTileTrigger()
@@ -151,10 +151,10 @@ public class PlayerController : MonoBehaviour {
         this.aidResearch = true;
     }
 
-    IEnumerator TimePassing(int x, TileObjectScript haltedTile)
+    IEnumerator TimePassing(int turns, TileObjectScript haltedTile)
     {
         yield return null;
-        for (int i = 0; i < x; i++)
+        for (int i = 0; i < turns; i++)
         {
             this.gameController.CallVaccines();
             this.gameController.DestroyVirus();

@@ -412,7 +412,6 @@ public class GameController : MonoBehaviour
                     float gap2 = 0;
                     float gap3 = 0;
 
-                    VirusObjectScript v = null;
                     VirusObjectScript v2 = null;
                     VirusObjectScript v3 = null;
 
@@ -422,7 +421,6 @@ public class GameController : MonoBehaviour
                     {
                         gap = virus.GetGap();
 
-                        v = virus;
                         //Equations run
 
                         if (gap > gap3)
@@ -432,12 +430,12 @@ public class GameController : MonoBehaviour
                                 gap3 = gap2;
                                 v3 = v2;
                                 gap2 = gap;
-                                v2 = v;
+                                v2 = virus;
                             }
                             else
                             {
                                 gap3 = gap;
-                                v3 = v;
+                                v3 = virus;
                             }
                         }
                     }
